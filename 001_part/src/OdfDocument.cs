@@ -333,6 +333,25 @@ namespace taldeVo.Odf
 				reallines++;
 			}
 			
+			//Appends a comment at the end of an attribute's first line
+			public void AppendCommentToAttribute(string attribute, string comment)
+			{
+				int a = IndexOfAttribute(attribute);
+				if (a!=-1)
+				{
+					AppendCommentToLine(a, comment);
+				}
+			}
+			
+			//Appends a comment at the end of a line
+			public void AppendCommentToLine(int index, string comment)
+			{
+				if (index<reallines)
+				{
+					lines[index] += (" //"+comment);
+				}
+			}
+			
 			//Appends a line at the end of the ODF
 			public void AppendLine(string line)
 			{
@@ -404,6 +423,53 @@ namespace taldeVo.Odf
 				}
 
 				return sAttribute;
+			}
+			
+			//Get attribute array - with type
+			public string[] GetAttributeArray(string attribute, OdfAttributeArrayType attributetype)
+			{
+				string[] attributevalues = new string[0];
+				
+				for (int a=0; a<reallines; a++)
+				{
+					if (OdfParser.RemoveComments(lines[a].ToUpper()).StartsWith((attribute.ToUpper()+" ")))
+					{
+						switch (attributetype)
+						{
+							case OdfAttributeArrayType.Float:
+								attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+								break;
+							case OdfAttributeArrayType.FloatF:
+								attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+								for (int g=0; g<attributevalues.Length; g++)
+								{
+									attributevalues[g] += "f";
+								}
+								break;
+							case OdfAttributeArrayType.Int:
+								attributevalues = OdfParser.GetIntArray(OdfParser.RemoveComments(lines[a]));
+								break;
+							case OdfAttributeArrayType.String:
+								attributevalues = OdfParser.GetStringArray(OdfParser.RemoveComments(lines[a]));
+								break;
+							case OdfAttributeArrayType.StringMultiLine:
+								string multiline = OdfParser.RemoveComments(lines[a]);
+								for (int s=1; s<32; s++)
+								{
+									if (!lines[a+s].StartsWith("\t"))
+									{
+										break;
+									}
+									multiline += OdfParser.RemoveComments(lines[a+s]);
+								}
+								attributevalues = OdfParser.GetStringArray(multiline);
+								break;
+						}
+						break;
+					}
+				}
+
+				return attributevalues;
 			}
 			
 			//Gets an attribute list

@@ -24,8 +24,8 @@ namespace taldeVo.Odf
             string[] attrPlain = new string[] { "unitName", "race", "weapon1", "weapon2", "weapon3", "weapon4", "weapon15" };
             foreach (string attr in attrPlain)
             {
-                if (odf.GetAttribute(attr, OdfAttributeType.PlainAttribute) != string.Empty)
-                    Console.WriteLine(attr + ": " + odf.GetAttribute(attr, OdfAttributeType.PlainAttribute));
+                if (odf.GetAttribute(attr, OdfAttributeType.String) != string.Empty)
+                    Console.WriteLine(attr + ": " + odf.GetAttribute(attr, OdfAttributeType.String));
                 else
                     Console.WriteLine(attr + ": not found!");
             }
@@ -34,8 +34,8 @@ namespace taldeVo.Odf
             string[] attrNum = new string[] { "energyPerPulsePhaser", "weaponsEnergyReplenishRate", "weaponPoolDiminishRate" };
             foreach (string attr in attrNum)
             {
-                if (odf.GetAttribute(attr, OdfAttributeType.Number) != string.Empty)
-                    Console.WriteLine(attr + ": " + odf.GetAttribute(attr, OdfAttributeType.Number));
+                if (odf.GetAttribute(attr, OdfAttributeType.Float) != string.Empty)
+                    Console.WriteLine(attr + ": " + odf.GetAttribute(attr, OdfAttributeType.Float));
                 else
                     Console.WriteLine(attr + ": not found!");
             }
@@ -45,7 +45,7 @@ namespace taldeVo.Odf
             Console.WriteLine(attrCraftNames + ": ");
             if (odf.AttributeExists(attrCraftNames))
             {
-                string[] craftNames = odf.GetAttributeArray(attrCraftNames, OdfAttributeArrayType.Comma);
+                string[] craftNames = odf.GetAttributeArray(attrCraftNames, OdfAttributeArrayType.StringMultiLine);
                 foreach (string name in craftNames)
                     Console.WriteLine(name);
             }
@@ -66,8 +66,8 @@ namespace taldeVo.Odf
             Console.WriteLine("Let's make some changes to the odf now. Press enter to view odf");
             Console.ReadLine();
 
-            odf.SetAttributeArray("possibleCraftNames", new string[] { "JDOE", "WHO", "IS", "THE", "GREATEST", "MODDER", "EVER", "MADE", "THIS", "FREAKING", "LIBRARY" }, OdfAttributeArrayType.Comma, "jdoe made some weird changes here");
-            odf.SetAttributeArray("shieldColor", new string[] { "0.5", "0.4", "0.8" }, OdfAttributeArrayType.Space);
+            odf.SetAttributeArray("possibleCraftNames", new string[] { "JDOE", "WHO", "IS", "THE", "GREATEST", "MODDER", "EVER", "MADE", "THIS", "FREAKING", "LIBRARY" }, OdfAttributeArrayType.StringMultiLine, "jdoe made some weird changes here");
+            odf.SetAttributeArray("shieldColor", new string[] { "0.5", "0.4", "0.8" }, OdfAttributeArrayType.Float);
 
             odf.InsertComment(odf.IndexOfAttribute("HasSensors"), "This is where the hasSensors attribute was!");
             odf.RemoveAttribute("hasSensors", false);
@@ -86,7 +86,7 @@ namespace taldeVo.Odf
 
             odf.AppendInclude("this_include_does_not_exist.odf");
 
-            odf.SetAttribute("commandPointCost", "500", OdfAttributeType.Plain);
+            odf.SetAttribute("commandPointCost", "500", OdfAttributeType.Int);
 
             odf.RemoveAttribute("possibleCraftNames", true);
 
