@@ -176,13 +176,14 @@ namespace taldeVo.Odf
 						string curstring = "\t";
 						for (int g=0; g<attributevalues.Length; g++)
 						{
-							if ((g%4)==0)
+							if ((g%4)==0 && g>0)
 							{
 								AppendLine(curstring);
 								curstring = "\t";
 							}
 							curstring += ("\""+attributevalues[g]+"\" ");
 						}
+						AppendLine(curstring);
 					}
 				}
 			}
@@ -305,13 +306,15 @@ namespace taldeVo.Odf
 						string curstring = "\t";
 						for (int g=0; g<attributevalues.Length; g++)
 						{
-							if ((g%4)==0)
+							if ((g%4)==0 && g>0)
 							{
 								AppendLine(curstring);
 								curstring = "\t";
 							}
 							curstring += ("\""+attributevalues[g]+"\" ");
 						}
+						AppendLine(curstring);
+						AppendLine("//"+comment);
 					}
 				}
 			}
