@@ -432,46 +432,43 @@ namespace taldeVo.Odf
 			public string[] GetAttributeArray(string attribute, OdfAttributeArrayType attributetype)
 			{
 				string[] attributevalues = new string[0];
-				
-				for (int a=0; a<reallines; a++)
+				int a = IndexOfAttribute(attribute);
+				if (a==-1)
 				{
-					if (OdfParser.RemoveComments(lines[a].ToUpper()).StartsWith((attribute.ToUpper()+" ")))
-					{
-						switch (attributetype)
+					return attributevalues;
+				}
+				
+				switch (attributetype)
+				{
+					case OdfAttributeArrayType.Float:
+						attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+						break;
+					case OdfAttributeArrayType.FloatF:
+						attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+						for (int g=0; g<attributevalues.Length; g++)
 						{
-							case OdfAttributeArrayType.Float:
-								attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
-								break;
-							case OdfAttributeArrayType.FloatF:
-								attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
-								for (int g=0; g<attributevalues.Length; g++)
-								{
-									attributevalues[g] += "f";
-								}
-								break;
-							case OdfAttributeArrayType.Int:
-								attributevalues = OdfParser.GetIntArray(OdfParser.RemoveComments(lines[a]));
-								break;
-							case OdfAttributeArrayType.String:
-								attributevalues = OdfParser.GetStringArray(OdfParser.RemoveComments(lines[a]));
-								break;
-							case OdfAttributeArrayType.StringMultiLine:
-								string multiline = OdfParser.RemoveComments(lines[a]);
-								for (int s=1; s<32; s++)
-								{
-									if (!lines[a+s].StartsWith("\t"))
-									{
-										break;
-									}
-									multiline += OdfParser.RemoveComments(lines[a+s]);
-								}
-								attributevalues = OdfParser.GetStringArray(multiline);
-								break;
+							attributevalues[g] += "f";
 						}
 						break;
-					}
+					case OdfAttributeArrayType.Int:
+						attributevalues = OdfParser.GetIntArray(OdfParser.RemoveComments(lines[a]));
+						break;
+					case OdfAttributeArrayType.String:
+						attributevalues = OdfParser.GetStringArray(OdfParser.RemoveComments(lines[a]));
+						break;
+					case OdfAttributeArrayType.StringMultiLine:
+						string multiline = OdfParser.RemoveComments(lines[a]);
+						for (int s=1; s<32; s++)
+						{
+							if (!lines[a+s].StartsWith("\t"))
+							{
+								break;
+							}
+							multiline += OdfParser.RemoveComments(lines[a+s]);
+						}
+						attributevalues = OdfParser.GetStringArray(multiline);
+						break;
 				}
-
 				return attributevalues;
 			}
 			
