@@ -49,6 +49,17 @@ namespace taldeVo.Odf
 				streamReader.Close();
 			}
 			
+			//Makes room for one more line and keeps an empty line after the last one
+			private void MakeRoomForLine()
+			{
+				if (reallines+2>lines.Length)
+				{
+					int oldlength = lines.Length;
+					Array.Resize(ref lines, (reallines+2)*2);
+					Array.Fill(lines, string.Empty, oldlength, lines.Length-oldlength);
+				}
+			}
+			
 		//PUBLIC FUNCTIONS
 			//Saves the ODF to disk
 			public void Save(string path)
@@ -100,6 +111,7 @@ namespace taldeVo.Odf
 				
 				if (nolinefound)
 				{
+					MakeRoomForLine();
 					lines[reallines] = newattribute;
 					reallines++;
 				}
@@ -167,6 +179,7 @@ namespace taldeVo.Odf
 				{
 					if (attributetype!=OdfAttributeArrayType.StringMultiLine)
 					{
+						MakeRoomForLine();
 						lines[reallines] = newattribute;
 						reallines++;
 					}
@@ -227,6 +240,7 @@ namespace taldeVo.Odf
 				
 				if (nolinefound)
 				{
+					MakeRoomForLine();
 					lines[reallines] = newattribute;
 					reallines++;
 				}
@@ -297,6 +311,7 @@ namespace taldeVo.Odf
 				{
 					if (attributetype!=OdfAttributeArrayType.StringMultiLine)
 					{
+						MakeRoomForLine();
 						lines[reallines] = newattribute;
 						reallines++;
 					}
@@ -332,6 +347,7 @@ namespace taldeVo.Odf
 			//Appends a comment at the end of the ODF
 			public void AppendComment(string comment)
 			{
+				MakeRoomForLine();
 				lines[reallines] = "//"+comment;
 				reallines++;
 			}
@@ -358,6 +374,7 @@ namespace taldeVo.Odf
 			//Appends a line at the end of the ODF
 			public void AppendLine(string line)
 			{
+				MakeRoomForLine();
 				lines[reallines] = line;
 				reallines++;
 			}
@@ -381,7 +398,7 @@ namespace taldeVo.Odf
 			//Get all includes
 			public string[] GetIncludes()
 			{
-				string[] includes = new string[64];
+				string[] includes = new string[reallines];
 				int curinclude = 0;
 				for (int a=0; a<reallines; a++)
 				{
@@ -406,19 +423,19 @@ namespace taldeVo.Odf
 						switch (attributetype)
 						{
 							case OdfAttributeType.Float:
-								sAttribute = OdfParser.GetFloat(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+								sAttribute = OdfParser.GetFloat(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length)));
 								break;
 							case OdfAttributeType.FloatF:
-								sAttribute = (OdfParser.GetFloat(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])))+"f");
+								sAttribute = (OdfParser.GetFloat(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length)))+"f");
 								break;
 							case OdfAttributeType.Int:
-								sAttribute = OdfParser.GetInt(OdfParser.RemoveComments(lines[a]));
+								sAttribute = OdfParser.GetInt(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length));
 								break;
 							case OdfAttributeType.String:
 								sAttribute = OdfParser.GetString(OdfParser.RemoveComments(lines[a]));
 								break;
 							case OdfAttributeType.Boolean:
-								sAttribute = OdfParser.GetInt(OdfParser.RemoveComments(lines[a]));
+								sAttribute = OdfParser.GetInt(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length));
 								break;
 						}
 						break;
@@ -441,17 +458,17 @@ namespace taldeVo.Odf
 				switch (attributetype)
 				{
 					case OdfAttributeArrayType.Float:
-						attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+						attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length)));
 						break;
 					case OdfAttributeArrayType.FloatF:
-						attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a])));
+						attributevalues = OdfParser.GetFloatArray(OdfParser.ChangeDecimalSeperatorToLocal(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length)));
 						for (int g=0; g<attributevalues.Length; g++)
 						{
 							attributevalues[g] += "f";
 						}
 						break;
 					case OdfAttributeArrayType.Int:
-						attributevalues = OdfParser.GetIntArray(OdfParser.RemoveComments(lines[a]));
+						attributevalues = OdfParser.GetIntArray(OdfParser.RemoveComments(lines[a]).Substring(attribute.Length));
 						break;
 					case OdfAttributeArrayType.String:
 						attributevalues = OdfParser.GetStringArray(OdfParser.RemoveComments(lines[a]));
@@ -510,7 +527,7 @@ namespace taldeVo.Odf
 			//Removes all includes
 			public void RemoveIncludes()
 			{
-				int[] includestodelete = new int[64];
+				int[] includestodelete = new int[reallines];
 				int curinclude = 0;
 				for (int a=0; a<reallines; a++)
 				{
@@ -565,6 +582,7 @@ namespace taldeVo.Odf
 								}
 								RemoveLine(a);
 							}
+							a--;
 						}
 						else
 						{
@@ -624,7 +642,7 @@ namespace taldeVo.Odf
 			//Removes all empty lines
 			public void RemoveEmptyLines()
 			{
-				int[] linestoremove = new int[128];
+				int[] linestoremove = new int[reallines];
 				int lino = 0;
 				for (int a=0; a<reallines; a++)
 				{
@@ -711,6 +729,7 @@ namespace taldeVo.Odf
 				{
 					return;
 				}
+				MakeRoomForLine();
 				for (int a=reallines; a>index; a--)
 				{
 					lines[a] = lines[a-1];

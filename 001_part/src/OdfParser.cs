@@ -244,12 +244,12 @@ namespace taldeVo.Odf
 				int curArray=0;
 				bool hadDeci = true;
 
-				StringBuilder[] CPFloatArray= new StringBuilder[64];
+				StringBuilder[] CPFloatArray= new StringBuilder[line.Length];
 				for (int s=0; s<=CPFloatArray.Length-1; s++)
 				{
 					CPFloatArray[s] = new StringBuilder();
 				}
-				String[] floats = new String[64];
+				String[] floats = new String[line.Length];
 
 				
 				foreach (char c in line)
@@ -330,12 +330,12 @@ namespace taldeVo.Odf
 				int curArray=0;
 				bool hadMinus = true;
 
-				StringBuilder[] CPInt= new StringBuilder[64];
+				StringBuilder[] CPInt= new StringBuilder[line.Length];
 				for (int s=0; s<=CPInt.Length-1; s++)
 				{
 					CPInt[s] = new StringBuilder();
 				}
-				String[] ints = new String[64];
+				String[] ints = new String[line.Length];
 
 				foreach (char c in line)
 				{
@@ -386,12 +386,12 @@ namespace taldeVo.Odf
 				int stop = 0;
 				int curArray = 0;
 				bool isString = true;
-				StringBuilder[] CPString = new StringBuilder[64];
+				StringBuilder[] CPString = new StringBuilder[line.Length];
 				for (int s=0; s<=CPString.Length-1; s++)
 				{
 					CPString[s] = new StringBuilder();
 				}
-				String[] strings = new String[64];
+				String[] strings = new String[line.Length];
 				foreach (char c in line)
 				{
 					if (!isString && c.ToString()!="\"")

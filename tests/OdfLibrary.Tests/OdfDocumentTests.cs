@@ -67,6 +67,8 @@ namespace taldeVo.Odf.Tests
 			Assert.Equal("2.25f", odf.GetAttribute("turn", OdfAttributeType.FloatF));
 			Assert.Equal("1", odf.GetAttribute("hasSensors", OdfAttributeType.Boolean));
 			Assert.Equal(string.Empty, odf.GetAttribute("weapon", OdfAttributeType.String));
+			odf.SetAttribute("weapon1Range", "40", OdfAttributeType.Int);
+			Assert.Equal("40", odf.GetAttribute("weapon1Range", OdfAttributeType.Int));
 		}
 
 		//Reads an attribute array by type; what follows // is left out
@@ -80,6 +82,8 @@ namespace taldeVo.Odf.Tests
 			Assert.Equal(new string[] { "a", "b" }, odf.GetAttributeArray("tags", OdfAttributeArrayType.String));
 			Assert.Equal(new string[] { "A", "B", "C", "D", "E" }, odf.GetAttributeArray("names", OdfAttributeArrayType.StringMultiLine));
 			Assert.Empty(odf.GetAttributeArray("missing", OdfAttributeArrayType.String));
+			odf.SetAttributeArray("color2", new string[] { "0.5", "1" }, OdfAttributeArrayType.Float);
+			Assert.Equal(new string[] { "0.5", "1" }, odf.GetAttributeArray("color2", OdfAttributeArrayType.Float));
 		}
 
 		//Writes one attribute over an existing line or at the end, with and without a comment
@@ -150,6 +154,13 @@ namespace taldeVo.Odf.Tests
 			odf.RemoveIncludes();
 			Assert.Equal(0, odf.CountIncludes());
 			Assert.Equal(-1, odf.IndexOfInclude("a.odf"));
+			for (int i=0; i<65; i++)
+			{
+				odf.AppendInclude("x.odf");
+			}
+			Assert.Equal(65, odf.GetIncludes().Length);
+			odf.RemoveIncludes();
+			Assert.Equal(0, odf.CountIncludes());
 		}
 
 		//Lists, counts, finds, makes unique and removes attributes
@@ -175,6 +186,10 @@ namespace taldeVo.Odf.Tests
 			odf.RemoveAttribute("names", false);
 			Assert.Equal("MassScale = 1", odf.GetLine(13));
 			Assert.Equal(14, odf.CountLines());
+
+			odf = Load();
+			odf.RemoveAttribute("MassScale", false);
+			Assert.False(odf.AttributeExists("MassScale"));
 		}
 
 		//Inserts, appends, removes, replaces and finds lines
@@ -194,6 +209,17 @@ namespace taldeVo.Odf.Tests
 			Assert.Equal(sample.Length, odf.CountLines());
 			Assert.Equal("line", odf.GetLine(0));
 			Assert.Equal("last", odf.GetLine(sample.Length - 1));
+
+			odf = new OdfDocument(Write(new string[] { "crew = 4" }));
+			odf.AppendLine("a");
+			odf.RemoveLine(1);
+			for (int i=0; i<129; i++)
+			{
+				odf.InsertLine(0, string.Empty);
+			}
+			odf.RemoveEmptyLines();
+			Assert.Equal("crew = 4", odf.GetLine(0));
+			Assert.Equal(1, odf.CountLines());
 		}
 
 		//Adds, reads, uncomments and removes comments

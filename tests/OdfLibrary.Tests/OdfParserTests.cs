@@ -42,6 +42,10 @@ namespace taldeVo.Odf.Tests
 			Assert.Equal(new string[] { "0.5", "-1.25", "2" }, OdfParser.GetFloatArray("c = 0.5 -1.25 2"));
 			Assert.Equal(new string[] { "a", "b c" }, OdfParser.GetStringArray("t = \"a\" \"b c\""));
 			Assert.Equal(new string[] { string.Empty }, OdfParser.GetIntArray("none"));
+			string many = new string(' ', 65);
+			Assert.Equal(65, OdfParser.GetIntArray(many.Replace(" ", "1 ")).Length);
+			Assert.Equal(65, OdfParser.GetFloatArray(many.Replace(" ", "1.5 ")).Length);
+			Assert.Equal(65, OdfParser.GetStringArray(many.Replace(" ", "\"a\" ")).Length);
 		}
 
 		//Changes the point to the local decimal separator and back, and reads floats with the local one
