@@ -124,14 +124,14 @@ namespace taldeVo.Odf
 			//Gets the integer in a line. No integers are filled with string.Empty
 			public static string GetInt(string sLine)
 			{
-				bool isMinus = false;
+				bool inNumber = false;
 				char[] line = sLine.ToCharArray();
 				StringBuilder Int = new StringBuilder();
 				foreach (char c in line)
 				{
 					if (char.IsNumber(c) || c.ToString()=="-")
 					{
-						if (isMinus)
+						if (inNumber)
 						{
 							if (c.ToString()=="-")
 							{
@@ -139,7 +139,7 @@ namespace taldeVo.Odf
 							}
 						}
 						Int.Append(c);
-						isMinus = true;
+						inNumber = true;
 					}
 					else
 					{
@@ -160,7 +160,7 @@ namespace taldeVo.Odf
 			public static string GetFloat(string sLine)
 			{
 				bool hasDeci = false;
-				bool isMinus = false;
+				bool inNumber = false;
 				
 				char[] line = sLine.ToCharArray();
 				StringBuilder Float = new StringBuilder();
@@ -168,7 +168,7 @@ namespace taldeVo.Odf
 				{
 					if (char.IsNumber(c) || c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString() || c.ToString()=="-")
 					{
-						if (isMinus)
+						if (inNumber)
 						{
 							if (c.ToString()=="-")
 							{
@@ -187,7 +187,7 @@ namespace taldeVo.Odf
 						{
 							hasDeci = true;
 						}
-						isMinus = true;
+						inNumber = true;
 					}
 					else
 					{
@@ -239,10 +239,10 @@ namespace taldeVo.Odf
 			public static string[] GetFloatArray(string sLine)
 			{
 				bool hasDeci = false;
-				bool isMinus = false;
+				bool inNumber = false;
 				char[] line = sLine.ToCharArray();
 				int curArray=0;
-				bool hadDeci = true;
+				bool numberEnded = true;
 
 				StringBuilder[] CPFloatArray= new StringBuilder[line.Length];
 				for (int s=0; s<=CPFloatArray.Length-1; s++)
@@ -256,14 +256,14 @@ namespace taldeVo.Odf
 				{
 					if (char.IsNumber(c) || c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString() || c.ToString()=="-")
 					{
-						hadDeci = false;
-						if (isMinus)
+						numberEnded = false;
+						if (inNumber)
 						{
 							if (c.ToString()=="-")
 							{
-								hadDeci = true;
+								numberEnded = true;
 								hasDeci = false;
-								isMinus = false;
+								inNumber = false;
 								if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
 								{
 									CPFloatArray[curArray] = CPFloatArray[curArray].Remove(0,CPFloatArray[curArray].ToString().Length-1);
@@ -275,9 +275,9 @@ namespace taldeVo.Odf
 						{
 							if (hasDeci)
 							{
-								hadDeci = true;
+								numberEnded = true;
 								hasDeci = false;
-								isMinus = false;
+								inNumber = false;
 								if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
 								{
 									CPFloatArray[curArray] = CPFloatArray[curArray].Remove(0,CPFloatArray[curArray].ToString().Length-1);
@@ -290,15 +290,15 @@ namespace taldeVo.Odf
 						{
 							hasDeci = true;
 						}
-						isMinus = true;
+						inNumber = true;
 					}
 					else
 					{
-						if (!hadDeci)
+						if (!numberEnded)
 						{
-							hadDeci = true;
+							numberEnded = true;
 							hasDeci = false;
-							isMinus = false;
+							inNumber = false;
 							if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
 							{
 								CPFloatArray[curArray] = CPFloatArray[curArray].Remove(0,CPFloatArray[curArray].ToString().Length-1);
@@ -325,10 +325,10 @@ namespace taldeVo.Odf
 			//Gets an array of integers in a line. No integers are filled with string.Empty
 			public static string[] GetIntArray(string sLine)
 			{
-				bool isMinus = false;
+				bool inNumber = false;
 				char[] line = sLine.ToCharArray();
 				int curArray=0;
-				bool hadMinus = true;
+				bool numberEnded = true;
 
 				StringBuilder[] CPInt= new StringBuilder[line.Length];
 				for (int s=0; s<=CPInt.Length-1; s++)
@@ -341,25 +341,25 @@ namespace taldeVo.Odf
 				{
 					if (char.IsNumber(c) || c.ToString()=="-")
 					{
-						hadMinus = false;
-						if (isMinus)
+						numberEnded = false;
+						if (inNumber)
 						{
 							if (c.ToString()=="-")
 							{
-								hadMinus = true;
-								isMinus = false;
+								numberEnded = true;
+								inNumber = false;
 								curArray++;
 							}
 						}
 						CPInt[curArray].Append(c);
-						isMinus = true;
+						inNumber = true;
 					}
 					else
 					{
-						if (!hadMinus)
+						if (!numberEnded)
 						{
-							hadMinus = true;
-							isMinus = false;
+							numberEnded = true;
+							inNumber = false;
 							curArray++;
 						}
 					}
