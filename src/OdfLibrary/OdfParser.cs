@@ -166,7 +166,7 @@ namespace taldeVo.Odf
 				StringBuilder Float = new StringBuilder();
 				foreach (char c in line)
 				{
-					if (char.IsNumber(c) || c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString() || c.ToString()=="-")
+					if (char.IsNumber(c) || c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator || c.ToString()=="-")
 					{
 						if (inNumber)
 						{
@@ -175,7 +175,7 @@ namespace taldeVo.Odf
 								break;
 							}
 						}
-						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 						{
 							if (hasDeci)
 							{
@@ -183,7 +183,7 @@ namespace taldeVo.Odf
 							}
 						}
 						Float.Append(c);
-						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 						{
 							hasDeci = true;
 						}
@@ -197,7 +197,7 @@ namespace taldeVo.Odf
 						}
 					}
 				}
-				if (Float.ToString()!="-" && Float.ToString()!=NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+				if (Float.ToString()!="-" && Float.ToString()!=NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 				{
 					return Float.ToString();
 				}
@@ -254,7 +254,7 @@ namespace taldeVo.Odf
 				
 				foreach (char c in line)
 				{
-					if (char.IsNumber(c) || c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString() || c.ToString()=="-")
+					if (char.IsNumber(c) || c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator || c.ToString()=="-")
 					{
 						numberEnded = false;
 						if (inNumber)
@@ -264,21 +264,21 @@ namespace taldeVo.Odf
 								numberEnded = true;
 								hasDeci = false;
 								inNumber = false;
-								if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+								if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 								{
 									CPFloatArray[curArray] = CPFloatArray[curArray].Remove(0,CPFloatArray[curArray].ToString().Length-1);
 								}
 								curArray++;
 							}
 						}
-						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 						{
 							if (hasDeci)
 							{
 								numberEnded = true;
 								hasDeci = false;
 								inNumber = false;
-								if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+								if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 								{
 									CPFloatArray[curArray] = CPFloatArray[curArray].Remove(0,CPFloatArray[curArray].ToString().Length-1);
 								}
@@ -286,7 +286,7 @@ namespace taldeVo.Odf
 							}
 						}
 						CPFloatArray[curArray].Append(c);
-						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+						if (c.ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 						{
 							hasDeci = true;
 						}
@@ -299,7 +299,7 @@ namespace taldeVo.Odf
 							numberEnded = true;
 							hasDeci = false;
 							inNumber = false;
-							if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+							if (CPFloatArray[curArray].ToString()=="-" || CPFloatArray[curArray].ToString()==NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 							{
 								CPFloatArray[curArray] = CPFloatArray[curArray].Remove(0,CPFloatArray[curArray].ToString().Length-1);
 							}
@@ -309,7 +309,7 @@ namespace taldeVo.Odf
 				}
 				for (int a=0; a<=CPFloatArray.Length-1; a++)
 				{
-					if (CPFloatArray[a].ToString()!="-" && CPFloatArray[a].ToString()!=NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator.ToString())
+					if (CPFloatArray[a].ToString()!="-" && CPFloatArray[a].ToString()!=NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator)
 					{
 						floats[a] = CPFloatArray[a].ToString();
 					}
@@ -383,7 +383,6 @@ namespace taldeVo.Odf
 			public static string[] GetStringArray(string sLine)
 			{
 				char[] line = sLine.ToCharArray();
-				int stop = 0;
 				int curArray = 0;
 				bool isString = true;
 				StringBuilder[] CPString = new StringBuilder[line.Length];
@@ -402,12 +401,10 @@ namespace taldeVo.Odf
 					{
 						isString = true;
 						curArray++;
-						stop++;
 					}
 					else if (isString && c.ToString()=="\"")
 					{
 						isString = false;
-						stop++;
 					}
 				}
 				for (int a=0; a<=CPString.Length-1; a++)
