@@ -209,22 +209,22 @@ namespace taldeVo.Odf
 			{
 				char[] line = sLine.ToCharArray();
 				int stop = 0;
-				bool isString = true;
+				bool outsideString = true;
 				StringBuilder CString = new StringBuilder();
 				foreach (char c in line)
 				{
-					if (!isString && c.ToString()!="\"")
+					if (!outsideString && c.ToString()!="\"")
 					{
 						CString.Append(c);
 					}
-					else if (!isString && c.ToString()=="\"")
+					else if (!outsideString && c.ToString()=="\"")
 					{
-						isString = true;
+						outsideString = true;
 						stop++;
 					}
-					else if (isString && c.ToString()=="\"")
+					else if (outsideString && c.ToString()=="\"")
 					{
-						isString = false;
+						outsideString = false;
 						stop++;
 					}
 					else if (stop>=2)
@@ -384,7 +384,7 @@ namespace taldeVo.Odf
 			{
 				char[] line = sLine.ToCharArray();
 				int curArray = 0;
-				bool isString = true;
+				bool outsideString = true;
 				StringBuilder[] CPString = new StringBuilder[line.Length];
 				for (int s=0; s<=CPString.Length-1; s++)
 				{
@@ -393,18 +393,18 @@ namespace taldeVo.Odf
 				String[] strings = new String[line.Length];
 				foreach (char c in line)
 				{
-					if (!isString && c.ToString()!="\"")
+					if (!outsideString && c.ToString()!="\"")
 					{
 						CPString[curArray].Append(c);
 					}
-					else if (!isString && c.ToString()=="\"")
+					else if (!outsideString && c.ToString()=="\"")
 					{
-						isString = true;
+						outsideString = true;
 						curArray++;
 					}
-					else if (isString && c.ToString()=="\"")
+					else if (outsideString && c.ToString()=="\"")
 					{
-						isString = false;
+						outsideString = false;
 					}
 				}
 				for (int a=0; a<=CPString.Length-1; a++)
